@@ -1,0 +1,14 @@
+namespace DesktopModule.SAT.Dimep
+{
+    internal class Framework : Base
+    {
+        public Framework() : base("Dimep", "DLLStdCall")
+        {
+        }
+
+        public static Base Init()
+        {
+            return new Framework();
+        }
+    }
+}
