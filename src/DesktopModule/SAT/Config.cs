@@ -42,10 +42,16 @@ namespace DesktopModule.SAT
                     return Gertec.Framework.Init();
                 case "Jetway":
                     return Jetway.Framework.Init();
+                case "Kryptus":
+                    return Kryptus.Framework.Init();
+                case "Nitere":
+                    return Nitere.Framework.Init();
                 case "Sweda":
                     return Sweda.Framework.Init();
                 case "Tanca":
                     return Tanca.Framework.Init();
+                case "Telematica":
+                    return Telematica.Framework.Init();
                 case "Urano":
                     return Urano.Framework.Init();
                 default:

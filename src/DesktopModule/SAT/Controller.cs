@@ -198,7 +198,7 @@ namespace DesktopModule.SAT
 			{
 				// Receber os parâmetros necessários.
 				string CNPJvalue = content.CNPJvalue;
-				string assinaturaAC = "ASSINATURA_AC_PLACEHOLDER";
+				string assinaturaAC = content.assinaturaCNPJs;
 
 				// Inicializar equipamento SAT.
 				Base equipamentoSAT = Config.EquipamentoSAT();
