@@ -11,21 +11,21 @@ static char *reply;
 
 static char *answer(int numeroSessao, int cc, const char *codigoDeAtivacao, const char *message, const char *format, ...)
 {
+    static const char head_format[] = "%d|%02d%03d|%s";
     va_list args, copy;
     int invalid = codigoDeAtivacao && !*codigoDeAtivacao;
-    int head, length = 0;
+    int head;
 
-    if (invalid)
+    if (invalid) {
         message = "Código de ativação inválido";
-    head = snprintf(NULL, 0, "%d|%02d%03d|%s", numeroSessao, cc, invalid, message);
+        format = "";
+    }
+    head = snprintf(NULL, 0, head_format, numeroSessao, cc, invalid, message);
     va_start(args, format);
     va_copy(copy, args);
-    if (!invalid)
-        length = vsnprintf(NULL, 0, format, args);
-    reply = realloc(reply, head + length + 1);
-    sprintf(reply, "%d|%02d%03d|%s", numeroSessao, cc, invalid, message);
-    if (!invalid)
-        vsprintf(reply + head, format, copy);
+    reply = realloc(reply, head + vsnprintf(NULL, 0, format, args) + 1);
+    sprintf(reply, head_format, numeroSessao, cc, invalid, message);
+    vsprintf(reply + head, format, copy);
     va_end(copy);
     va_end(args);
     return reply;

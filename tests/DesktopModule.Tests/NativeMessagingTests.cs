@@ -51,7 +51,7 @@ public class NativeMessagingTests : IDisposable
 
     void SetEquipment() => Send(new { resource = "SAT.SetarEquipamentoSAT", equipamentoSAT = "Bematech" });
 
-    void SetCode() => Send(new { resource = "SAT.SetarCodigoDeAtivacao", codigoDeAtivacao = "12345678" });
+    string? SetCode() => Message(new { resource = "SAT.SetarCodigoDeAtivacao", codigoDeAtivacao = "12345678" });
 
     [Fact]
     public void VersionIsTheAssemblyVersion()
@@ -110,7 +110,7 @@ public class NativeMessagingTests : IDisposable
     public void SetarCodigoDeAtivacaoNeedsACode()
     {
         SetEquipment();
-        Assert.Equal("Código de Ativação informado com sucesso.", Message(new { resource = "SAT.SetarCodigoDeAtivacao", codigoDeAtivacao = "12345678" }));
+        Assert.Equal("Código de Ativação informado com sucesso.", SetCode());
         Assert.Null(Message(new { resource = "SAT.SetarCodigoDeAtivacao", codigoDeAtivacao = "" }));
     }
 
