@@ -7,9 +7,9 @@ namespace DesktopModule.Utils
     {
         internal static void Print(string log)
         {
-            StreamWriter registry = File.AppendText(GetFileName());
-            registry.WriteLine("I, [" + DateTime.Now.ToLongTimeString() + " : " + DateTime.Now.ToShortDateString() + "] INFO -- : " + log);
-            registry.Close();
+            StreamWriter writer = File.AppendText(GetFileName());
+            writer.WriteLine("I, [" + DateTime.Now.ToLongTimeString() + " : " + DateTime.Now.ToShortDateString() + "] INFO -- : " + log);
+            writer.Close();
         }
 
         internal static void Clear()

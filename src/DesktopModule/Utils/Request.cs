@@ -9,21 +9,21 @@ namespace DesktopModule.Utils
         public static JObject GetData()
         {
             Stream stdin = Console.OpenStandardInput();
-            byte[] inBytes = new byte[4];
-            stdin.Read(inBytes, 0, 4);
-            int length = BitConverter.ToInt32(inBytes, 0);
+            byte[] lengthBytes = new byte[4];
+            stdin.Read(lengthBytes, 0, 4);
+            int length = BitConverter.ToInt32(lengthBytes, 0);
 
-            var inBytes2 = new byte[length];
+            var messageBytes = new byte[length];
             int total = 0;
             while (total < length)
             {
-                int read = stdin.Read(inBytes2, total, length - total);
+                int read = stdin.Read(messageBytes, total, length - total);
                 if (read <= 0)
                     break;
                 total += read;
             }
 
-            var data = System.Text.Encoding.UTF8.GetString(inBytes2);
+            var data = System.Text.Encoding.UTF8.GetString(messageBytes);
             Log.Print("DATA INPUT \"" + data + "\"");
 
             return data == "" ? JObject.Parse("{}") : JObject.Parse(data);
