@@ -10,8 +10,8 @@ namespace DesktopModule.Utils
             RegistryKey registryKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(path);
             if (registryKey != null)
             {
-                string result = registryKey?.GetValue(name) as string;
-                registryKey?.Close();
+                string result = registryKey.GetValue(name) as string;
+                registryKey.Close();
                 return result;
             }
             else
